@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using com.dornetro.unityLibraries.LS;
 
-using MiniJSON;
 
 public class Room6 : MonoBehaviour
 {

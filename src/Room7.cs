@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.webclap.unityLibraries.LS;
+using com.dornetro.unityLibraries.LS;
 
 public class Room7 : MonoBehaviour {
 
@@ -372,7 +372,7 @@ public class Room7 : MonoBehaviour {
 			
 			GameScript.StartEventMode (new string[]{"text 普段の私ならこんな事しませんが、今は緊急事態です！@ kyouka_ikari"});
 			// クリア報告
-			webclapUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "12");
+			dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "12");
 		}
 		else {
 			GameScript.StartEventMode (new string[]{"text この穴は何でしょう？何か壊れそうですね@ kyouka_ikari"});
@@ -476,7 +476,7 @@ public class Room7 : MonoBehaviour {
 			GameScript.StartEventMode (new string[]{"text 上手くいったみたいですね@ kyouka_warai", "changeimagesbyflag()"});
 			
 			// クリア報告
-			webclapUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "10");
+			dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "10");
 		}
 	}
 	

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the host does and plays it through Session: taps, frames, quit. What the
+/// stand-ins print (sounds, analytics, the point server) is kept in Printed.
+/// </summary>
+public class Play
+{
+	public Session session;
+	public StringWriter printed = new StringWriter ();
+
+	public Play ()
+	{
+		Environment.SetEnvironmentVariable ("PLAYERPREFS", Path.Combine (Path.GetTempPath (), "escape-game-tests-prefs.json"));
+		Console.SetOut (printed);
+		session = new Session ();
+	}
+
+	/// <summary>
+	/// A new game from the title, its opening played through and the ItemGet window closed.
+	/// </summary>
+	public static Play NewGame ()
+	{
+		Play play = new Play ();
+		play.Tap ("Title/title_start");
+		play.TapThrough ();
+		play.Tap ("ItemGet/item_get_batsu");
+		play.TapThrough ();
+		return play;
+	}
+
+	/// <summary>
+	/// A new game, entered straight into the room with its intro played through.
+	/// </summary>
+	public static Play InRoom (int stage, int room)
+	{
+		Play play = NewGame ();
+		Globals.nowStage = stage;
+		Globals.nowRoom = room;
+		GameScript.ChangeTexture ();
+		GameScript.SetActiveRoomLayout ();
+		play.TapThrough ();
+		return play;
+	}
+
+	public string Tap (string path)
+	{
+		return session.Play ("tap " + path);
+	}
+
+	/// <summary>
+	/// Taps the text window while a text waits.
+	/// </summary>
+	public void TapThrough ()
+	{
+		while (GameScript.eventPause) {
+			Tap ("Game/text_window");
+		}
+	}
+
+	/// <summary>
+	/// Gives the item and selects it in its slot.
+	/// </summary>
+	public void Use (int item)
+	{
+		if (Array.IndexOf (Globals.itemBag, item) < 0) {
+			GameScript.GetItem (item);
+		}
+		if (Globals.selectedItem != item) {
+			Tap ("Game/item" + (Array.IndexOf (Globals.itemBag, item) + 1));
+		}
+	}
+
+	public bool OnScreen (string path)
+	{
+		return UICamera.IsOnScreen (session.layouts.Find (path).gameObject);
+	}
+
+	public string Sprite (string path)
+	{
+		return session.layouts.Find (path).gameObject.GetComponent<UISprite> ().spriteName;
+	}
+}
