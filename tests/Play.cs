@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// Starts the game as the host does and plays it through Session: taps, frames, quit. What the
-/// stand-ins print (sounds, analytics, the point server) is kept in Printed.
+/// stand-ins print (sounds, analytics, the point server) is kept in printed.
 /// </summary>
 public class Play
 {
@@ -74,6 +74,17 @@ public class Play
 		if (Globals.selectedItem != item) {
 			Tap ("Game/item" + (Array.IndexOf (Globals.itemBag, item) + 1));
 		}
+	}
+
+	/// <summary>
+	/// Sets the player's balance on the point server.
+	/// </summary>
+	public static void SetCoins (int coins)
+	{
+		LinkBlastPointServerUtils server = LinkBlastPointServerUtils.GetInstance ();
+		string account = com.dornetro.unityLibraries.LS.Globals.UUID + "_" + com.dornetro.unityLibraries.LS.Globals.dornetroAppId;
+		server.ServerPointUse (account, server.GetPointByServer (account, 0), new string[] { "test", "reset" });
+		server.ServerPointUp (coins, account);
 	}
 
 	public bool OnScreen (string path)
