@@ -58,7 +58,7 @@ public class LinkBlastPointServerUtils
 		if (Offline || GetPointByServer (account, 0) < point) {
 			return false;
 		}
-		balances [account] -= point;
+		balances [account] = GetPointByServer (account, 0) - point;
 		Console.WriteLine ("[point server] " + account + " -" + point + " = " + balances [account] + " (" + string.Join (", ", info) + ")");
 		return true;
 	}
