@@ -168,19 +168,14 @@ public class Room2 : UnityEngine.MonoBehaviour
             }, UIButtonMessage.Trigger.OnClick);
         }
 
-        // This check happens only once, at Initialize. If the puzzle was already cleared when the
-        // room loaded, the buttons get no handler at all. Otherwise the handlers stay attached,
-        // and R2_ButtonQuestClickCard ignores clicks after the clear.
-        if (!Globals.flags["R2_ButtonQuestClear"])
+        // The handlers stay attached, and R2_ButtonQuestClickCard ignores clicks after the clear.
+        for (int i = 1; i <= 2; i++)
         {
-            for (int i = 1; i <= 2; i++)
+            int i_copy = i;
+            com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail5["button" + (i_copy)], () =>
             {
-                int i_copy = i;
-                com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail5["button" + (i_copy)], () =>
-                {
-                    R2_ButtonQuestClickCard(i_copy);
-                }, UIButtonMessage.Trigger.OnClick);
-            }
+                R2_ButtonQuestClickCard(i_copy);
+            }, UIButtonMessage.Trigger.OnClick);
         }
 
         com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail5["room2detail5_moon"], () =>

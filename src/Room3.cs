@@ -109,17 +109,14 @@ public class Room3 : MonoBehaviour {
 			OnClickDetail_LoupeGet();
 		}, UIButtonMessage.Trigger.OnClick);
 
-		// Card handlers are bound only while the puzzle is unsolved at startup; if it was cleared
-		// in a saved game the cards get no click events at all.
-		if(!Globals.flags["R3_SignalQuestClear"]){
-			for(int i = 1; i <= 2; i++) {
-				// A per-iteration copy is taken so each lambda captures its own button number
-				// rather than the shared loop variable.
-				int i_copy = i;
-				ClickEvent.SetOnClickEvent (GO_detail4 ["signal" + i_copy], delegate() {
-					R3_SignalQuestClickCard (i_copy);
-				}, UIButtonMessage.Trigger.OnClick);
-			}
+		// The cards stay bound; R3_SignalQuestClickCard ignores them once the puzzle is cleared.
+		for(int i = 1; i <= 2; i++) {
+			// A per-iteration copy is taken so each lambda captures its own button number
+			// rather than the shared loop variable.
+			int i_copy = i;
+			ClickEvent.SetOnClickEvent (GO_detail4 ["signal" + i_copy], delegate() {
+				R3_SignalQuestClickCard (i_copy);
+			}, UIButtonMessage.Trigger.OnClick);
 		}
 
 		ClickEvent.SetOnClickEvent (GO_detail3 ["room3detail3_paper2"], () => {

@@ -220,6 +220,34 @@ public class GameCoreTests
 	}
 
 	[Fact]
+	public void ANewGameAfterASavedOneThatClearedTheButtonAndSignalPuzzlesCanClearThemAgain ()
+	{
+		Play play = Play.NewGame ();
+		Globals.flags ["R2_ButtonQuestClear"] = Globals.flags ["R3_SignalQuestClear"] = true;
+		play.session.Quit ();
+
+		play = Play.InRoom (1, 3);
+		Globals.flags ["item3Use"] = Globals.flags ["pendulumTap"] = true;
+		Room3.ChangeImagesByFlag ();
+		play.Tap ("Room3/room3_box3");
+		foreach (int card in new int[] { 2, 1, 2, 1, 1, 1, 2 }) {
+			play.Tap ("Room3Detail4/signal" + card);
+		}
+		play.TapThrough ();
+		play.Tap ("Game/arrow_back");
+		Globals.flags ["item13Use_Hole"] = Globals.flags ["item13Use_Hourglass"] = true;
+		play.Tap ("Game/arrow_left");
+		play.Tap ("Room2/room2_hourglass3");
+		play.Tap ("Room2Detail3/room2detail3_quest_panel2");
+		foreach (int button in new int[] { 1, 1, 1, 2, 2, 1 }) {
+			play.Tap ("Room2Detail5/button" + button);
+		}
+
+		Assert.True (Globals.flags ["R3_SignalQuestClear"]);
+		Assert.True (Globals.flags ["R2_ButtonQuestClear"]);
+	}
+
+	[Fact]
 	public void Room4sOpenEscapeDoorEndsInGameClearAndATapReturnsToTheTitle ()
 	{
 		Play play = Play.NewGame ();
