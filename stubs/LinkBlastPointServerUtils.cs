@@ -1,8 +1,11 @@
-// Stand-in for the point server and its client: the hint-coin balance of each account, kept in
-// memory. The environment setting POINT_SERVER_OFFLINE=1 puts the server offline: every call
-// fails, as when it can't be reached.
+// Stand-in for the point server and its client: the hint-coin balance of each account, kept in a
+// file as a server keeps them: the environment setting POINT_SERVER_FILE names it, else
+// PointServer.json beside the program. The environment setting POINT_SERVER_OFFLINE=1 puts the
+// server offline: every call fails, as when it can't be reached.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 public class LinkBlastPointServerUtils
 {
@@ -13,7 +16,7 @@ public class LinkBlastPointServerUtils
 	}
 
 	private static LinkBlastPointServerUtils instance;
-	private Dictionary<string, int> balances = new Dictionary<string, int> ();
+	private Dictionary<string, int> balances;
 
 	public static LinkBlastPointServerUtils GetInstance ()
 	{
@@ -21,6 +24,24 @@ public class LinkBlastPointServerUtils
 			instance = new LinkBlastPointServerUtils ();
 		}
 		return instance;
+	}
+
+	private static string FilePath {
+		get { return Environment.GetEnvironmentVariable ("POINT_SERVER_FILE") ?? Path.Combine (AppContext.BaseDirectory, "PointServer.json"); }
+	}
+
+	private Dictionary<string, int> Balances {
+		get {
+			if (balances == null) {
+				balances = File.Exists (FilePath) ? JsonSerializer.Deserialize<Dictionary<string, int>> (File.ReadAllText (FilePath)) : new Dictionary<string, int> ();
+			}
+			return balances;
+		}
+	}
+
+	private void Save ()
+	{
+		File.WriteAllText (FilePath, JsonSerializer.Serialize (Balances));
 	}
 
 	private static bool Offline {
@@ -36,7 +57,7 @@ public class LinkBlastPointServerUtils
 			return -1;
 		}
 		int point;
-		balances.TryGetValue (account, out point);
+		Balances.TryGetValue (account, out point);
 		return point;
 	}
 
@@ -45,8 +66,9 @@ public class LinkBlastPointServerUtils
 		if (Offline) {
 			return PointUpResult.Failed;
 		}
-		balances [account] = GetPointByServer (account, 0) + point;
-		Console.WriteLine ("[point server] " + account + " +" + point + " = " + balances [account]);
+		Balances [account] = GetPointByServer (account, 0) + point;
+		Save ();
+		Console.WriteLine ("[point server] " + account + " +" + point + " = " + Balances [account]);
 		return PointUpResult.Success;
 	}
 
@@ -58,8 +80,9 @@ public class LinkBlastPointServerUtils
 		if (Offline || GetPointByServer (account, 0) < point) {
 			return false;
 		}
-		balances [account] = GetPointByServer (account, 0) - point;
-		Console.WriteLine ("[point server] " + account + " -" + point + " = " + balances [account] + " (" + string.Join (", ", info) + ")");
+		Balances [account] = GetPointByServer (account, 0) - point;
+		Save ();
+		Console.WriteLine ("[point server] " + account + " -" + point + " = " + Balances [account] + " (" + string.Join (", ", info) + ")");
 		return true;
 	}
 }

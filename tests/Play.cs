@@ -17,6 +17,7 @@ public class Play
 	public Play ()
 	{
 		Environment.SetEnvironmentVariable ("PLAYERPREFS", Path.Combine (Path.GetTempPath (), "escape-game-tests-prefs.json"));
+		Environment.SetEnvironmentVariable ("POINT_SERVER_FILE", Path.Combine (Path.GetTempPath (), "escape-game-tests-points.json"));
 		Console.SetOut (printed);
 		session = new Session ();
 	}
