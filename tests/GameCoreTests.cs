@@ -17,6 +17,8 @@ public class GameCoreTests
 		Assert.Equal ("mini_kyouka_warai", play.Sprite ("Game/MiniCharacter/MiniFace"));
 		Assert.True (play.OnScreen ("Game/MiniCharacter"));
 		Assert.False (play.OnScreen ("Game/BigCharacter"));
+		Assert.False (play.OnScreen ("Game/BigCharacter/text_area_big2"));
+		Assert.False (play.OnScreen ("Game/BigOther/text_area_big1"));
 		Assert.Equal ("item_get_1", play.Sprite ("ItemGet/item"));
 		Assert.Equal (1, Globals.itemBag [0]);
 		Assert.Contains ("[sound] Sound/Item_Get", play.printed.ToString ());
