@@ -409,9 +409,10 @@ public class Room1 : MonoBehaviour
 		ChangeImagesByFlag ();
 		//チュートリアル
 		Globals.flags ["GameStarted"] = true;
-		// The opening scene plays only once. The script sets firstEvent at the end, so if the
-		// scene is left before it finishes it plays again on the next entry.
-		if (!Globals.flags ["firstEvent"]) {
+		// The opening scene plays only once. The script sets firstEvent as soon as the match is
+		// given, so a game quit before that plays it again on the next entry. An entry while a
+		// text still waits queues nothing, so a room left during the scene does not queue it twice.
+		if (!Globals.flags ["firstEvent"] && !GameScript.eventPause) {
 			GameScript.StartEventMode (new string[] {
 				"voice 1",  "textbig ご主人さま@ kyouka_hohoemi",
 				"voice 2",  "textbig マッチを売る、凍える少女についてきたら@ kyouka_hohoemi",
@@ -424,8 +425,8 @@ public class Room1 : MonoBehaviour
 				"itemgetwindow 1",
 				"itemget 1",
 				"flag item1Get true",
-				"text 先ほど少女から貰ったマッチです@ kyouka_warai",
 				"flag firstEvent true",
+				"text 先ほど少女から貰ったマッチです@ kyouka_warai",
 				"changeimagesbyflag()"
 			});
 						
@@ -826,20 +827,21 @@ public class Room1 : MonoBehaviour
 	{
 		if (Globals.selectedItem == 20) {
 			// The inventory check comes before LostItem(20), so a full inventory leaves item 20 in
-			// hand. Item 21 is granted through the event script, which also sets item20Use.
+			// hand. Item 21 and the flags are given at once, so a game quit while a text still
+			// waits keeps them; the event script only shows them.
 			if (!Globals.flags ["itemAll"]) {
 				
 				
 				
 				GameScript.LostItem (20);
+				Globals.flags ["item20Use"] = true;
+				GameScript.GetItem (21);
+				Globals.flags ["item21Get"] = true;
 				GameScript.StartEventMode (new string[] {
-					"flag item20Use true",
 					"changeimagesbyflag()",
 				
 					"se fire_set",
 					"itemgetwindow 21",
-					"itemget 21",
-					"flag item21Get true",
 					"text 火が着きました！@ kyouka_warai",
 					"changeimagesbyflag()",
 				});

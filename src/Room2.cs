@@ -756,19 +756,19 @@ public class Room2 : UnityEngine.MonoBehaviour
     public static void OnClickDetail_ScissorsUse()
     {
         // The scissors cut only when item6 is the selected item. Any other selection, or none,
-        // shows the dotted-line remark. The event script sets the flags and grants item 7, so
-        // those take effect only when the script runs.
+        // shows the dotted-line remark. Item 7 and the flags are given at once, so a game quit
+        // while a text still waits keeps them; the event script only shows them.
         if (Globals.selectedItem == 6)
         {
         if (!Globals.flags["itemAll"])
         {
                 GameScript.LostItem(6);
+                Globals.flags["item6Use"] = true;
+                GameScript.GetItem(7);
+                Globals.flags["item7Get"] = true;
                 GameScript.StartEventMode(new[] {
-                    "flag item6Use true",
                     "se item_get",
                     "itemgetwindow 7",
-                    "itemget 7",
-                    "flag item7Get true",
                     "text とりあえず、切っておきましょうか@ kyouka_warai",
 				    "changeimagesbyflag()",
                 });

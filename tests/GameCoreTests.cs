@@ -24,12 +24,38 @@ public class GameCoreTests
 		Assert.Contains ("[sound] Sound/Item_Get", play.printed.ToString ());
 
 		play.Tap ("ItemGet/item_get_batsu");
-		Assert.False (Globals.flags ["firstEvent"]);
+		Assert.False (play.OnScreen ("Room1/tutorial"));
 		play.Tap ("Game/text_window");
 
 		Assert.True (Globals.flags ["firstEvent"]);
 		Assert.False (GameScript.eventPause);
 		Assert.True (play.OnScreen ("Room1/tutorial"));
+	}
+
+	[Fact]
+	public void Room1sOpeningGivesOneMatchWhenRoom1IsLeftOrTheGameQuitDuringIt ()
+	{
+		Play play = new Play ();
+		play.Tap ("Title/title_start");
+		play.Tap ("Game/arrow_right");
+		play.Tap ("Game/arrow_left");
+		play.TapThrough ();
+		play.Tap ("ItemGet/item_get_batsu");
+		play.TapThrough ();
+		Assert.Equal (new int[] { 1, 0, 0, 0, 0, 0 }, Globals.itemBag);
+
+		play = new Play ();
+		play.Tap ("Title/title_start");
+		for (int i = 0; i < 7; i++) {
+			play.Tap ("Game/text_window");
+		}
+		play.Tap ("ItemGet/item_get_batsu");
+		play.session.Quit ();
+
+		play = new Play ();
+		play.Tap ("Title/title_continue");
+		play.TapThrough ();
+		Assert.Equal (new int[] { 1, 0, 0, 0, 0, 0 }, Globals.itemBag);
 	}
 
 	[Fact]

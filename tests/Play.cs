@@ -19,6 +19,8 @@ public class Play
 		Environment.SetEnvironmentVariable ("PLAYERPREFS", Path.Combine (Path.GetTempPath (), "escape-game-tests-prefs.json"));
 		Environment.SetEnvironmentVariable ("POINT_SERVER_FILE", Path.Combine (Path.GetTempPath (), "escape-game-tests-points.json"));
 		Console.SetOut (printed);
+		// A new program holds no event lines of the last one.
+		GameScript.EndEventMode ();
 		session = new Session ();
 	}
 

@@ -111,6 +111,29 @@ public class RoomTests
 	}
 
 	[Fact]
+	public void ItemsSwappedWhileATextWaitsAreKeptWhenTheGameQuits ()
+	{
+		Play play = Play.InRoom (1, 2);
+		play.Tap ("Room2/room2_book_fire");
+		play.Tap ("Room2Detail1/room2detail1_page1");
+		play.Tap ("Room2Detail1/room2detail1_page3");
+		play.Use (6);
+		play.Tap ("Room2Detail1/room2detail1_page3");
+		play.Tap ("Game/arrow_back");
+		play.Tap ("Game/arrow_left");
+		play.Tap ("Room1/room1_table_object1");
+		play.Use (20);
+		play.Tap ("Room1Detail5/room1detail5_match_box");
+		Assert.True (GameScript.eventPause);
+		play.session.Quit ();
+
+		play = new Play ();
+		play.Tap ("Title/title_continue");
+		Assert.Equal (new int[] { 1, 7, 21, 0, 0, 0 }, Globals.itemBag);
+		Assert.True (Globals.flags ["item6Use"] && Globals.flags ["item20Use"]);
+	}
+
+	[Fact]
 	public void Room3BoxSignalsPaperFireplaceAndGlassCase ()
 	{
 		Play play = Play.InRoom (1, 3);
