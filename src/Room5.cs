@@ -200,14 +200,16 @@ public static void OnClickDetail_ElectricityUse()
 	if(Globals.selectedItem == 10)
 	{
 		// itemAll blocks the pickup when the inventory is full, and the item is not consumed.
+		// Item 10 is swapped for item 11 at once, so a tap while a text still waits finds no
+		// item 10 to swap again; the event script only shows the swap.
 		if(!Globals.flags["itemAll"])
 		{
-			GameScript.StartEventMode("itemlost 10",
-			"flag item10Use true",
-			"se item_get",
+			GameScript.LostItem(10);
+			Globals.flags["item10Use"] = true;
+			GameScript.GetItem(11);
+			Globals.flags["item11Get"] = true;
+			GameScript.StartEventMode("se item_get",
 			"itemgetwindow 11",
-			"itemget 11",
-			"flag item11Get true",
 			"text この破れた紙、何か書かれてますね@ kyouka_warai",
 			"changeimagesbyflag()");
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "9");

@@ -111,7 +111,7 @@ public class RoomTests
 	}
 
 	[Fact]
-	public void ItemsSwappedWhileATextWaitsAreKeptWhenTheGameQuits ()
+	public void ItemsSwappedWhileATextWaitsAreGivenOnceAndKeptWhenTheGameQuits ()
 	{
 		Play play = Play.InRoom (1, 2);
 		play.Tap ("Room2/room2_book_fire");
@@ -131,6 +131,15 @@ public class RoomTests
 		play.Tap ("Title/title_continue");
 		Assert.Equal (new int[] { 1, 7, 21, 0, 0, 0 }, Globals.itemBag);
 		Assert.True (Globals.flags ["item6Use"] && Globals.flags ["item20Use"]);
+
+		play = Play.InRoom (2, 5);
+		play.Tap ("Room5/room5_stove");
+		play.Tap ("Room5Detail2/room5detail2_confetti");
+		play.Use (10);
+		play.Tap ("Room5Detail2/room5detail2_confetti");
+		play.Tap ("Room5Detail2/room5detail2_confetti");
+		play.TapThrough ();
+		Assert.Equal (new int[] { 1, 11, 0, 0, 0, 0 }, Globals.itemBag);
 	}
 
 	[Fact]
