@@ -32,7 +32,7 @@ public static void Initialize()
 	GO_detail3 = GameObjectUtils.FindAllChildrenGameObject(detailLayout3);
 	GO_detail4 = GameObjectUtils.FindAllChildrenGameObject(detailLayout4);
 
-	ClickEvent.SetOnClickEvent(GO["room4_door2"], () => OnClick_Esdcape(), UIButtonMessage.Trigger.OnClick);
+	ClickEvent.SetOnClickEvent(GO["room4_door2"], () => OnClick_Escape(), UIButtonMessage.Trigger.OnClick);
 
 	ClickEvent.SetOnClickEvent(GO["room4_flower"], () => {
 		GameScript.SetDetailModeArrow();
@@ -252,7 +252,7 @@ public static void OnClick_DoorOpen()
 /// background appears when the sequence reaches that step, not when tapped. The analytics event is
 /// sent at once, before the dialogue plays.
 /// </summary>
-public static void OnClick_Esdcape()
+public static void OnClick_Escape()
 {
 	GameScript.StartEventMode("flag changeBackground true",
 	"changeimagesbyflag()",

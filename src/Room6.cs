@@ -257,15 +257,15 @@ public class Room6 : MonoBehaviour
 
     public static void OnClickDetail_KnifeTap()
     {
-        FadeOut_Chiken();
+        FadeOut_Chicken();
     }
 
-    public static void FadeOut_Chiken()
+    public static void FadeOut_Chicken()
     {
         // Drives the alpha of chicken2 from 1 to 0 over 1.5 seconds with a QuarticIn curve, so the
         // fade starts slowly and speeds up toward the end. Every tick reapplies the knife-tapped
         // layout, which keeps the scene stable no matter what is shown when the fade begins.
-        Easing.EasyStart("fadeOut_chiken", Easing.Type.QuarticIn, 1.5f, 1, 0, delegate(float result)
+        Easing.EasyStart("fadeOut_chicken", Easing.Type.QuarticIn, 1.5f, 1, 0, delegate(float result)
         {
             GameScript.ObjectMoveOut(GO_detail1["room6detail1_knife_set"]);
             GameScript.ObjectMoveOut(GO_detail1["room6detail1_chicken1"]);
