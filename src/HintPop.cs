@@ -262,7 +262,7 @@ public class HintPop
 	{
 		// On success the balance is read again from the server rather than adding upPoint locally,
 		// so the cache matches the server.
-		LinkBlastPointServerUtils.PointUpResult res = pointUtils.ServerPointUp ((int)upPoint, appUUID);
+		LinkBlastPointServerUtils.PointUpResult res = pointUtils.ServerPointUp (upPoint, appUUID);
         switch (res) {
 		case LinkBlastPointServerUtils.PointUpResult.Success:
 			LoadFromServer (successAction, failedAction);

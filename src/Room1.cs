@@ -923,7 +923,7 @@ public class Room1 : MonoBehaviour
 			GameScript.StartEventMode (new string[] {
 				"text 正解みたいですね♪@ kyouka_warai"
 			});
-			dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "6");;
+			dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "6");
 		} else {
 			R1_KeyPadSetImage ();
 		}
