@@ -1,18 +1,22 @@
+using System.Collections.Generic;
+using UnityEngine;
+using com.dornetro.unityLibraries.LS;
+
 /// <summary>
 /// Room logic kept in static state: one copy is shared by every instance, and Initialize must run
 /// before OnChangeRoom or any click handler, because every dictionary and layout field stays empty
 /// or null until then.
 /// </summary>
-public class Room2 : UnityEngine.MonoBehaviour
+public class Room2 : MonoBehaviour
 {
-    public static UnityEngine.GameObject detailLayout1, detailLayout2, detailLayout3, detailLayout4, detailLayout5;
+    public static GameObject detailLayout1, detailLayout2, detailLayout3, detailLayout4, detailLayout5;
 
-    public static System.Collections.Generic.Dictionary<string, UnityEngine.GameObject> GO = new System.Collections.Generic.Dictionary<string, UnityEngine.GameObject>();    
-    public static System.Collections.Generic.Dictionary<string, UnityEngine.GameObject> GO_detail1 = new System.Collections.Generic.Dictionary<string, UnityEngine.GameObject>();
-    public static System.Collections.Generic.Dictionary<string, UnityEngine.GameObject> GO_detail2 = new System.Collections.Generic.Dictionary<string, UnityEngine.GameObject>();
-    public static System.Collections.Generic.Dictionary<string, UnityEngine.GameObject> GO_detail3 = new System.Collections.Generic.Dictionary<string, UnityEngine.GameObject>();
-    public static System.Collections.Generic.Dictionary<string, UnityEngine.GameObject> GO_detail4 = new System.Collections.Generic.Dictionary<string, UnityEngine.GameObject>();
-    public static System.Collections.Generic.Dictionary<string, UnityEngine.GameObject> GO_detail5 = new System.Collections.Generic.Dictionary<string, UnityEngine.GameObject>();
+    public static Dictionary<string, GameObject> GO = new Dictionary<string, GameObject>();    
+    public static Dictionary<string, GameObject> GO_detail1 = new Dictionary<string, GameObject>();
+    public static Dictionary<string, GameObject> GO_detail2 = new Dictionary<string, GameObject>();
+    public static Dictionary<string, GameObject> GO_detail3 = new Dictionary<string, GameObject>();
+    public static Dictionary<string, GameObject> GO_detail4 = new Dictionary<string, GameObject>();
+    public static Dictionary<string, GameObject> GO_detail5 = new Dictionary<string, GameObject>();
 
     public static int count_button = 0;
     /// <summary>
@@ -29,69 +33,69 @@ public class Room2 : UnityEngine.MonoBehaviour
 
     public static void Initialize()
     {
-        detailLayout1 = com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail1"];
-        detailLayout2 = com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail2"];
-        detailLayout3 = com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail3"];
-        detailLayout4 = com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail4"];
-        detailLayout5 = com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail5"];
+        detailLayout1 = Control.subLayouts["Room2Detail1"];
+        detailLayout2 = Control.subLayouts["Room2Detail2"];
+        detailLayout3 = Control.subLayouts["Room2Detail3"];
+        detailLayout4 = Control.subLayouts["Room2Detail4"];
+        detailLayout5 = Control.subLayouts["Room2Detail5"];
 
         // Every later lookup in GO and GO_detail1..5 indexes by child name, so renaming a child in
         // a layout makes that lookup throw when it runs.
-        GO = com.dornetro.unityLibraries.LS.GameObjectUtils.FindAllChildrenGameObject(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"]);
-        GO_detail1 = com.dornetro.unityLibraries.LS.GameObjectUtils.FindAllChildrenGameObject(detailLayout1);
-        GO_detail2 = com.dornetro.unityLibraries.LS.GameObjectUtils.FindAllChildrenGameObject(detailLayout2);
-        GO_detail3 = com.dornetro.unityLibraries.LS.GameObjectUtils.FindAllChildrenGameObject(detailLayout3);
-        GO_detail4 = com.dornetro.unityLibraries.LS.GameObjectUtils.FindAllChildrenGameObject(detailLayout4);
-        GO_detail5 = com.dornetro.unityLibraries.LS.GameObjectUtils.FindAllChildrenGameObject(detailLayout5);
+        GO = GameObjectUtils.FindAllChildrenGameObject(Control.subLayouts["Room2"]);
+        GO_detail1 = GameObjectUtils.FindAllChildrenGameObject(detailLayout1);
+        GO_detail2 = GameObjectUtils.FindAllChildrenGameObject(detailLayout2);
+        GO_detail3 = GameObjectUtils.FindAllChildrenGameObject(detailLayout3);
+        GO_detail4 = GameObjectUtils.FindAllChildrenGameObject(detailLayout4);
+        GO_detail5 = GameObjectUtils.FindAllChildrenGameObject(detailLayout5);
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO["hint_coin2"], () =>
+        ClickEvent.SetOnClickEvent(GO["hint_coin2"], () =>
         {
             // The first callback runs when the coin is collected and the second opens TitlePop.
             // Both branches are decided inside HintPop.UPCoin.
-            HintPop.UPCoin(HintPop.coinGet, () => { HintCoin2Get(); }, () => { com.dornetro.unityLibraries.LS.Control.subLayouts["TitlePop"].SetActive(true); });
+            HintPop.UPCoin(HintPop.coinGet, () => { HintCoin2Get(); }, () => { Control.subLayouts["TitlePop"].SetActive(true); });
         }, UIButtonMessage.Trigger.OnClick);
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO["hint_coin6"], () =>
+        ClickEvent.SetOnClickEvent(GO["hint_coin6"], () =>
         {
-            HintPop.UPCoin(HintPop.coinGet, () => { HintCoin6Get(); }, () => { com.dornetro.unityLibraries.LS.Control.subLayouts["TitlePop"].SetActive(true); });
+            HintPop.UPCoin(HintPop.coinGet, () => { HintCoin6Get(); }, () => { Control.subLayouts["TitlePop"].SetActive(true); });
         }, UIButtonMessage.Trigger.OnClick);
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door1"), () =>
+        ClickEvent.SetOnClickEvent(Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door1"), () =>
         {
             OnClick_ElevatorOpen();
         });
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door2"), () =>
+        ClickEvent.SetOnClickEvent(Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door2"), () =>
         {
             OnClick_MoveStage3();
         });
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO["room2_book_fire"],()=>
+        ClickEvent.SetOnClickEvent(GO["room2_book_fire"],()=>
         {
             GameScript.SetDetailModeArrow();
             GameScript.StartEventMode(new[] { "text" });
             detailLayout1.SetActive(true);
         },UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail1["room2detail1_page1"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail1["room2detail1_page1"], () =>
         {
             OnClickDetail_BookOpen();
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail1["room2detail1_page3"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail1["room2detail1_page3"], () =>
         {
             OnClickDetail_ScissorsUse();
         }, UIButtonMessage.Trigger.OnClick);
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand"), () =>
+        ClickEvent.SetOnClickEvent(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand"), () =>
         {
             GameScript.SetDetailModeArrow();    
             GameScript.StartEventMode(new[] { "text" });
             detailLayout2.SetActive(true);
         });
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match_box1"],() =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match_box1"],() =>
         {
             OnClickDetail_MatchBoxOpen();
         },UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_scissors"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_scissors"], () =>
         {
             OnClickDetail_ScissorsGet();
         }, UIButtonMessage.Trigger.OnClick);
@@ -101,22 +105,22 @@ public class Room2 : UnityEngine.MonoBehaviour
         // hourglass state opens the same close-up.
         for (int i = 1; i <= 4; i++)
         {
-            com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO["room2_hourglass" + (i)], () =>
+            ClickEvent.SetOnClickEvent(GO["room2_hourglass" + (i)], () =>
              {
                  GameScript.SetDetailModeArrow();
                  GameScript.StartEventMode(new[] { "text" });
                  detailLayout3.SetActive(true);
              }, UIButtonMessage.Trigger.OnClick);
         }
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_trophy_left"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_trophy_left"], () =>
         {
             OnClickDetail_TrophyGet();
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_hourglass1"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_hourglass1"], () =>
         {
             OnClickDetail_HammerUse_Hourglass();
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_plate1"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_plate1"], () =>
         {
             OnClickDetail_DriverUse();
         }, UIButtonMessage.Trigger.OnClick);
@@ -124,7 +128,7 @@ public class Room2 : UnityEngine.MonoBehaviour
         // needs the driver first.
         for (int i = 2; i <= 4; i++)
         {
-            com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_plate" + (i)], () =>
+            ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_plate" + (i)], () =>
              {
                  GameScript.SetDetailModeArrow();
                  GameScript.StartEventMode(new[] { "text" });
@@ -132,11 +136,11 @@ public class Room2 : UnityEngine.MonoBehaviour
                  detailLayout4.SetActive(true);
              }, UIButtonMessage.Trigger.OnClick);
         }
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail4["room2detail4_plate_hole"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail4["room2detail4_plate_hole"], () =>
         {
             OnClickDetail_QuestPanelUse();
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail4["room2detail4_sandpaper"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail4["room2detail4_sandpaper"], () =>
         {
             OnClickDetail_SandPaperGet();
         }, UIButtonMessage.Trigger.OnClick);
@@ -145,7 +149,7 @@ public class Room2 : UnityEngine.MonoBehaviour
             // Each pass copies i so that every lambda captures its own panel number. Without the
             // copy, all three buttons would see the final loop value.
             int i_copy = i;
-            com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button" + (i_copy)), () =>
+            ClickEvent.SetOnClickEvent(Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button" + (i_copy)), () =>
             {
                 // The handler checks the clear flag at click time because the handlers stay
                 // attached after the puzzle is solved, which keeps the solved faces fixed.
@@ -159,7 +163,7 @@ public class Room2 : UnityEngine.MonoBehaviour
         // nothing from here.
         for (int i = 2; i <= 3; i++)
         {
-            com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_quest_panel" + (i)], () =>
+            ClickEvent.SetOnClickEvent(GO_detail3["room2detail3_quest_panel" + (i)], () =>
             {
                 GameScript.SetDetailModeArrow();
                 GameScript.StartEventMode(new[] { "text" });
@@ -172,49 +176,49 @@ public class Room2 : UnityEngine.MonoBehaviour
         for (int i = 1; i <= 2; i++)
         {
             int i_copy = i;
-            com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail5["button" + (i_copy)], () =>
+            ClickEvent.SetOnClickEvent(GO_detail5["button" + (i_copy)], () =>
             {
                 R2_ButtonQuestClickCard(i_copy);
             }, UIButtonMessage.Trigger.OnClick);
         }
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail5["room2detail5_moon"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail5["room2detail5_moon"], () =>
         {
             OnClickDetail_MoonGet();
         }, UIButtonMessage.Trigger.OnClick);
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_stand_case"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_stand_case"], () =>
         {
             GameScript.StartEventMode(new[]{
                 "text いろいろなマッチが飾られてます@ kyouka_warai"
             });
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match1"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match1"], () =>
         {
             GameScript.StartEventMode(new[]{
                 "text プラスチックでできた偽物のマッチ箱です…@ kyouka_komari",
             });
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match2"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match2"], () =>
         {
             GameScript.StartEventMode(new[]{
                 "text プラスチックでできた偽物のマッチ箱です…@ kyouka_komari",
             });
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match3"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match3"], () =>
         {
             GameScript.StartEventMode(new[]{
                 "text プラスチックでできた偽物のマッチ箱です…@ kyouka_komari",
             });
         }, UIButtonMessage.Trigger.OnClick);
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match4"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_match4"], () =>
         {
             GameScript.StartEventMode(new[]{
                 "text プラスチックでできた偽物のマッチ箱です…@ kyouka_komari",
             });
         }, UIButtonMessage.Trigger.OnClick);
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail1["room2detail1_page2"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail1["room2detail1_page2"], () =>
         {
             // The text for this page appears only once item6Use is set. Before that, a tap on the
             // page does nothing.
@@ -227,7 +231,7 @@ public class Room2 : UnityEngine.MonoBehaviour
         }, UIButtonMessage.Trigger.OnClick);
 
 
-        com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_book"], () =>
+        ClickEvent.SetOnClickEvent(GO_detail2["room2detail2_book"], () =>
         {
             // The story scene plays only once. The script sets storyEvent2 itself and then
             // refreshes the images through changeimagesbyflag().
@@ -286,14 +290,14 @@ public class Room2 : UnityEngine.MonoBehaviour
     {
         // A position of x = 1500 is used to move a coin off-screen rather than deactivating it, so
         // its click handler stays attached.
-        if (!Globals.coinFlags["hintCoin2Get"]) { GO["hint_coin2"].transform.localPosition = new UnityEngine.Vector3(300f, -60f, 0f); }
-        else { GO["hint_coin2"].transform.localPosition = new UnityEngine.Vector3(1500, 0f, 0f); }
+        if (!Globals.coinFlags["hintCoin2Get"]) { GO["hint_coin2"].transform.localPosition = new Vector3(300f, -60f, 0f); }
+        else { GO["hint_coin2"].transform.localPosition = new Vector3(1500, 0f, 0f); }
 
         // Coin 6 appears only after either version of the Room 1 panel quest has been cleared, and
         // only until it is collected.
-        if (!Globals.flags["R1_PanelQuestClear_ver1"] && !Globals.flags["R1_PanelQuestClear_ver2"]) { GO["hint_coin6"].transform.localPosition = new UnityEngine.Vector3(1500, 0f, 0f); }
-        else if (!Globals.coinFlags["hintCoin6Get"]) { GO["hint_coin6"].transform.localPosition = new UnityEngine.Vector3(-190, 275, 0f); }
-        else { GO["hint_coin6"].transform.localPosition = new UnityEngine.Vector3(1500, 0f, 0f); }
+        if (!Globals.flags["R1_PanelQuestClear_ver1"] && !Globals.flags["R1_PanelQuestClear_ver2"]) { GO["hint_coin6"].transform.localPosition = new Vector3(1500, 0f, 0f); }
+        else if (!Globals.coinFlags["hintCoin6Get"]) { GO["hint_coin6"].transform.localPosition = new Vector3(-190, 275, 0f); }
+        else { GO["hint_coin6"].transform.localPosition = new Vector3(1500, 0f, 0f); }
 
         // Before the Room 1 quest is cleared, the show case is displayed and the elevator is
         // hidden. After it is cleared, this is reversed.
@@ -307,47 +311,47 @@ public class Room2 : UnityEngine.MonoBehaviour
             // are and the case is hidden.
             if (Globals.count["lightOn"] == 0)
             {
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
 
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
             }
             else if (Globals.count["lightOn"] == 1)
             {
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
 
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
             }
             else if (Globals.count["lightOn"] == 2)
             {
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
 
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
             }
             else if (Globals.count["lightOn"] >= 3)
             {
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_case"));
 
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light11"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light12"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light21"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light22"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light31"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("show_case/room2_stand_light32"));
             }
         }
 
@@ -360,13 +364,13 @@ public class Room2 : UnityEngine.MonoBehaviour
             // door, and tapping it moves to stage 3.
             if (Globals.flags["elevatorOpen"] == false)
             {
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door1"));
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door2"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door1"));
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door2"));
             }
             else
             {
-                GameScript.ObjectMoveOut(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door1"));
-                GameScript.ObjectMoveIn(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door2"));  
+                GameScript.ObjectMoveOut(Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door1"));
+                GameScript.ObjectMoveIn(Control.subLayouts["Room2"].transform.Find("elevator/room2_elevator_door2"));  
             }
         }
 
@@ -677,7 +681,7 @@ public class Room2 : UnityEngine.MonoBehaviour
     public static void HintCoin2Get(){
         Globals.coinFlags["hintCoin2Get"] = true;
         Globals.coinCount["hintCoin"]++;
-        com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/hintcoin", 1, 1f);
+        Sound.PlaySE("Sound/hintcoin", 1, 1f);
         GameScript.StartEventMode(new[] { "textonly ヒントコインを入手しました@" });
         ChangeImagesByFlag();
     }
@@ -685,7 +689,7 @@ public class Room2 : UnityEngine.MonoBehaviour
     public static void HintCoin6Get(){
         Globals.coinFlags["hintCoin6Get"] = true;
         Globals.coinCount["hintCoin"]++;
-        com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/hintcoin", 1, 1f);
+        Sound.PlaySE("Sound/hintcoin", 1, 1f);
         GameScript.StartEventMode(new[] { "textonly ヒントコインを入手しました@" });
         ChangeImagesByFlag();
     }
@@ -699,9 +703,9 @@ public class Room2 : UnityEngine.MonoBehaviour
             GameScript.GetItem(2);
             Globals.flags["item2Get"] = true;
             ChangeImagesByFlag();
-            com.dornetro.unityLibraries.LS.ImageUtils.ChangeSprite(com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_2");
-            com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].SetActive(true);
-            com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/item_get", 1, 1f);
+            ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_2");
+            Control.subLayouts["ItemGet"].SetActive(true);
+            Sound.PlaySE("Sound/item_get", 1, 1f);
 
             GameScript.StartEventMode(new[] { 
                 "text このトロフィー、すごく重いです@ kyouka_niga",
@@ -733,9 +737,9 @@ public class Room2 : UnityEngine.MonoBehaviour
             GameScript.GetItem(6);
             Globals.flags["item6Get"] = true;
             ChangeImagesByFlag();
-            com.dornetro.unityLibraries.LS.ImageUtils.ChangeSprite(com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_6");
-            com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].SetActive(true);
-            com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/item_get", 1, 1f);
+            ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_6");
+            Control.subLayouts["ItemGet"].SetActive(true);
+            Sound.PlaySE("Sound/item_get", 1, 1f);
 
             GameScript.StartEventMode(new[] { "text 小さなハサミですね@ kyouka_warai",
             "changeimagesbyflag()"});
@@ -750,7 +754,7 @@ public class Room2 : UnityEngine.MonoBehaviour
     {
 		Globals.flags["bookOpen"] = true;
         ChangeImagesByFlag();
-        com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/paper", 1, 1f);
+        Sound.PlaySE("Sound/paper", 1, 1f);
     }
 
     public static void OnClickDetail_ScissorsUse()
@@ -790,7 +794,7 @@ public class Room2 : UnityEngine.MonoBehaviour
     {
         Globals.flags["elevatorOpen"] = true;
         ChangeImagesByFlag();
-        com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/elevator", 1, 1f);
+        Sound.PlaySE("Sound/elevator", 1, 1f);
     }
 
     public static void OnClick_MoveStage3()
@@ -819,7 +823,7 @@ public class Room2 : UnityEngine.MonoBehaviour
 			}
 			Globals.flags["item13Use_Hourglass"] = true;
 			ChangeImagesByFlag();
-			com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/glass_break", 1, 1f);
+			Sound.PlaySE("Sound/glass_break", 1, 1f);
 			GameScript.StartEventMode(new[] {
                 "text ご、ごめんなさい！@ kyouka_ikari"
 			});
@@ -852,9 +856,9 @@ public class Room2 : UnityEngine.MonoBehaviour
             GameScript.GetItem(14);
 			Globals.flags["item14Get"] = true;
 			ChangeImagesByFlag();
-			com.dornetro.unityLibraries.LS.ImageUtils.ChangeSprite(com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_14");
-			com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].SetActive(true);
-			com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/item_get", 1, 1f);
+			ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_14");
+			Control.subLayouts["ItemGet"].SetActive(true);
+			Sound.PlaySE("Sound/item_get", 1, 1f);
 
 			GameScript.StartEventMode(new[] {
 				"text これは何でしょう？@ kyouka_komari",
@@ -891,7 +895,7 @@ public class Room2 : UnityEngine.MonoBehaviour
 			GameScript.LostItem(17);
 			Globals.flags["item17Use"] = true;
 			ChangeImagesByFlag();
-			com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/mono_in", 1, 1f);
+			Sound.PlaySE("Sound/mono_in", 1, 1f);
 			GameScript.StartEventMode(new[] {
 				"text ピッタリはまりました@ kyouka_warai"
 			});
@@ -909,9 +913,9 @@ public class Room2 : UnityEngine.MonoBehaviour
 			GameScript.GetItem(19);
 			Globals.flags["item19Get"] = true;
 			ChangeImagesByFlag();
-			com.dornetro.unityLibraries.LS.ImageUtils.ChangeSprite(com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_19");
-			com.dornetro.unityLibraries.LS.Control.subLayouts["ItemGet"].SetActive(true);
-			com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/item_get", 1, 1f);
+			ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_19");
+			Control.subLayouts["ItemGet"].SetActive(true);
+			Sound.PlaySE("Sound/item_get", 1, 1f);
 
 			GameScript.StartEventMode(new[] { "text 紙やすりみたいですね@ kyouka_warai",
 		    "changeimagesbyflag()"});
@@ -1008,7 +1012,7 @@ public class Room2 : UnityEngine.MonoBehaviour
 		{
 			Globals.flags["R2_ButtonQuestClear"] = true;
 			ChangeImagesByFlag();
-			com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/answer", 1, 1f);
+			Sound.PlaySE("Sound/answer", 1, 1f);
 			GameScript.StartEventMode(new[] { "text 正解のようです♪@ kyouka_warai" });
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "13");
         }
@@ -1048,9 +1052,9 @@ public class Room2 : UnityEngine.MonoBehaviour
     {
         // The sprite name is the button's base name with the face number appended. For example,
         // button 2 on face 7 becomes "room2detail4_button27".
-        com.dornetro.unityLibraries.LS.ImageUtils.ChangeSprite(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button1"), "room2detail4_button1" + panel[1]);
-        com.dornetro.unityLibraries.LS.ImageUtils.ChangeSprite(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button2"), "room2detail4_button2" + panel[2]);
-        com.dornetro.unityLibraries.LS.ImageUtils.ChangeSprite(com.dornetro.unityLibraries.LS.Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button3"), "room2detail4_button3" + panel[3]);
+        ImageUtils.ChangeSprite(Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button1"), "room2detail4_button1" + panel[1]);
+        ImageUtils.ChangeSprite(Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button2"), "room2detail4_button2" + panel[2]);
+        ImageUtils.ChangeSprite(Control.subLayouts["Room2Detail4"].transform.Find("quest_panel/button3"), "room2detail4_button3" + panel[3]);
     }
 
     public static void R2_PanelQuestClearJudge()
@@ -1059,7 +1063,7 @@ public class Room2 : UnityEngine.MonoBehaviour
         {
             Globals.flags["R2_PanelQuestClear"] = true;
 			ChangeImagesByFlag();
-			com.dornetro.unityLibraries.LS.Sound.PlaySE("Sound/register", 1, 1f);   
+			Sound.PlaySE("Sound/register", 1, 1f);   
 			GameScript.StartEventMode(new[] { "text 何か出てきました！@ kyouka_odoroki" });
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "17");
         }
